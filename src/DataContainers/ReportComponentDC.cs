@@ -1,0 +1,29 @@
+using System;
+using Encore.ReportTemplateManagement.Contract.Enumerations;
+
+namespace Encore.ReportTemplateManagement.Contract.DataContainers
+{
+    public class ReportComponentDC : ICloneable 
+    {
+        public ReportElement Component { get; set; }
+
+        public string TranslatedComponentName { set; get; }
+
+        public ReportComponentType Type { set; get; }
+
+        public ReportSectionType SectionType { set; get; }
+
+        public bool DateSupported { set; get; }
+
+        public int Order { set; get; }
+
+        public object Clone()
+        {
+            // The clone copies the element, type, order and section only; TranslatedComponentName
+            // and DateSupported come back at their defaults.
+            var retObj = new ReportComponentDC{Component = this.Component, Type = this.Type, Order = this.Order, SectionType = this.SectionType}; 
+            return retObj;
+        }
+
+    }
+}
