@@ -19,9 +19,7 @@ namespace Encore.ReportTemplateManagement.Contract.DataContainers
 
         public object Clone()
         {
-            // The clone copies the element, type, order and section only; TranslatedComponentName
-            // and DateSupported come back at their defaults.
-            var retObj = new ReportComponentDC{Component = this.Component, Type = this.Type, Order = this.Order, SectionType = this.SectionType}; 
+            var retObj = new ReportComponentDC{Component = this.Component, TranslatedComponentName = this.TranslatedComponentName, Type = this.Type, Order = this.Order, SectionType = this.SectionType, DateSupported = this.DateSupported}; 
             return retObj;
         }
 
