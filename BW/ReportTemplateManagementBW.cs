@@ -146,7 +146,7 @@ namespace Encore.ReportTemplateManagement.BW
             var user = new SessionUser();
             var templates = new List<ReportTemplateDC>();
             using (var connection = Open())
-            using (var reader = Command(connection, SelectTemplates + where, ("$id", templateId)).ExecuteReader())
+            using (var reader = Command(connection, SelectTemplates + where + " ORDER BY TemplateID", ("$id", templateId)).ExecuteReader())
             {
                 while (reader.Read())
                 {
