@@ -130,9 +130,8 @@ namespace Encore.ReportTemplateManagement.BW
         /// </summary>
         public IList<ReportTemplateDC> GetTemplatesAccessibleToEntireCompany()
         {
-            var user = new SessionUser();
             return ReadTemplates("WHERE Deleted = 0", null)
-                .Where(t => t.TemplateType == ReportTemplateType.System || t.TemplateType == ReportTemplateType.Company && t.CompanyID == user.CompanyID)
+                .Where(t => (t.TemplateType == ReportTemplateType.System || t.TemplateType == ReportTemplateType.Company) && t.HasAccessTo(TemplateAccess.Read))
                 .ToList();
         }
 

@@ -38,12 +38,13 @@ namespace Encore.ReportTemplateManagement.Example
             var service = ReportTemplateManagementFactory.GetObject<IReportTemplateManagement>();
             Console.WriteLine("Template types you may save: " + string.Join(", ", service.GetUserTemplateTypeAccess().Select(t => TemplateTypeConverter.ConvertToString(t))));
             Console.WriteLine("Your templates:");
-            foreach (var template in service.GetCurrentUserTemplates())
+            var templates = service.GetCurrentUserTemplates();
+            foreach (var template in templates)
             {
                 PrintTemplate(template);
             }
 
-            var summary = service.GetCurrentUserTemplates().First(t => t.RawTemplateName == "SystemSummaryReport");
+            var summary = templates.First(t => t.RawTemplateName == "SystemSummaryReport");
             Console.WriteLine(summary.TemplateName + ":");
             PrintComponents("Header", summary.HeaderComponents);
             PrintComponents("Detail", summary.DetailComponents);
