@@ -27,6 +27,7 @@ namespace Encore.ReportTemplateManagement.Tests
             Assert.Equal("Summary Report", system.TemplateName);
             Assert.Equal("SystemSummaryReport", system.RawTemplateName);
             Assert.Equal("My report", own.TemplateName);
+            Assert.Null(new ReportTemplateDC().TemplateName);
         }
 
         [Fact]

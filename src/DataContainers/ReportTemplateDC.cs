@@ -31,7 +31,7 @@ namespace Encore.ReportTemplateManagement.Contract.DataContainers
             get
             {
                 // use the localized name if one exists
-                if (Encore.ReportTemplateManagement.Contract.Properties.Resources.ResourceManager.GetString(_templateName) != null)
+                if (_templateName != null && Encore.ReportTemplateManagement.Contract.Properties.Resources.ResourceManager.GetString(_templateName) != null)
                 {
                     // The same key is looked up a second time here, so the name can change if the
                     // culture changes between the two calls.
