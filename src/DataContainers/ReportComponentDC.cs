@@ -19,8 +19,7 @@ namespace Encore.ReportTemplateManagement.Contract.DataContainers
 
         public object Clone()
         {
-            var retObj = new ReportComponentDC{Component = this.Component, TranslatedComponentName = this.TranslatedComponentName, Type = this.Type, Order = this.Order, SectionType = this.SectionType, DateSupported = this.DateSupported}; 
-            return retObj;
+            return new ReportComponentDC{Component = this.Component, TranslatedComponentName = this.TranslatedComponentName, Type = this.Type, Order = this.Order, SectionType = this.SectionType, DateSupported = this.DateSupported};
         }
 
     }

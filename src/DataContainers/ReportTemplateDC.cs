@@ -35,8 +35,7 @@ namespace Encore.ReportTemplateManagement.Contract.DataContainers
                 {
                     // The same key is looked up a second time here, so the name can change if the
                     // culture changes between the two calls.
-                    var nameTemplate = Encore.ReportTemplateManagement.Contract.Properties.Resources.ResourceManager.GetString(_templateName);
-                    return nameTemplate;
+                    return Encore.ReportTemplateManagement.Contract.Properties.Resources.ResourceManager.GetString(_templateName);
                 }
                 else
                 {
