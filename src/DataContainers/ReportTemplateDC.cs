@@ -104,11 +104,11 @@ namespace Encore.ReportTemplateManagement.Contract.DataContainers
                 {
                     // Every first access goes through the factory and the service, even when the
                     // caller only wants one section.
-                    var pro = ReportTemplateManagementFactory.GetObject<IReportTemplateManagement>();
+                    var service = ReportTemplateManagementFactory.GetObject<IReportTemplateManagement>();
                     IList<ReportComponentDC> components;
                     if (this.TemplateID != null)
                     {
-                        components = pro.GetTemplateComponents(TemplateID.Value);
+                        components = service.GetTemplateComponents(TemplateID.Value);
                         // Sorted by Order here, so the header, detail and footer lists keep that
                         // order.
                         _reportComponents = components.OrderBy(c => c.Order).ToList();
